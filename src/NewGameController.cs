@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; both lifecycle methods are empty.
+/// </summary>
+public class NewGameController : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
