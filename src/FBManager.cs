@@ -271,14 +271,8 @@ public class FBManager : MonoBehaviour
             // Each score entry must be a dictionary with a "user" dictionary, or the cast throws.
             Dictionary<string, object> d = (Dictionary<string, object>)item;
             Dictionary<string, object> user = (Dictionary<string, object>)d["user"];
+            scoreListrReturn[user["name"].ToString()] = System.Convert.ToInt32(d["score"]);
         }
-        // scoreListrReturn is never cleared, and Dictionary.Add throws on a key that is already
-        // present. A second callback therefore stops at the first Add.
-        scoreListrReturn.Add("Vuong Trung Duong", 1);
-        scoreListrReturn.Add("Hoang Lao Ta", 1);
-        scoreListrReturn.Add("Hong That Cong", 1);
-        scoreListrReturn.Add("Doan Chinh Thuan", 1);
-
     }
 
     #endregion

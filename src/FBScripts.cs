@@ -71,7 +71,7 @@ public class FBScripts : MonoBehaviour
 
     public void stopCouroutin()
     {
-        StopCoroutine(checkTimeOut());
+        StopCoroutine("checkTimeOut");
     }
 
     IEnumerator delayLogin()
@@ -117,6 +117,7 @@ public class FBScripts : MonoBehaviour
         permissions.Add("public_profile");
         FB.LogInWithReadPermissions(permissions, AuthCallback);
         StartCoroutine(delayLogin());
+        StartCoroutine("checkTimeOut");
     }
 
 
@@ -286,6 +287,7 @@ public class FBScripts : MonoBehaviour
 
     public void Invite()
     {
+        FBManager.Instance.Invite();
     }
 
     public void ShareWithFriends()
@@ -308,6 +310,11 @@ public class FBScripts : MonoBehaviour
 
     private void GetScoreCallback(IResult result)
     {
+        foreach (object item in Util.DeserializeScores(result.RawResult))
+        {
+            Dictionary<string, object> user = (Dictionary<string, object>)((Dictionary<string, object>)item)["user"];
+            CreateFriend(user["name"].ToString(), user["id"].ToString());
+        }
     }
     #endregion
     public void SetScore()
@@ -338,6 +345,9 @@ public class FBScripts : MonoBehaviour
 
     void CreateFriend(string name, string id)
     {
+        GameObject row = new GameObject(id);
+        row.transform.parent = UIFBisLoggedIn.transform.Find("FriendList");
+        row.AddComponent<Text>().text = name;
     }
     #endregion
 }

@@ -14,7 +14,7 @@ public class FreeCoinController : MonoBehaviour
         objLikFirst.SetActive(lp.Equals("NO"));
         objLikeBehind.SetActive(!lp.Equals("NO"));
 
-        string rus = GameSave.ReadPlayerPrefebsString("RATEUS");
+        string rus = GameSave.ReadPlayerPrefebsString("CLICK_RATE");
         objRateFirst.SetActive(rus.Equals("NO"));
         objRateBehind.SetActive(!rus.Equals("NO"));
     }

@@ -53,6 +53,10 @@ public class SettingController : MonoBehaviour
             imgVibrate.sprite = spVibrateOFF;
             GameSave.isVibrateON = false;
         }
+        // The click flags start from the stored states, so the first click flips what is stored.
+        isClickMusic = !GameSave.isMusicON;
+        isClickSound = !GameSave.isSoundON;
+        isClickVibrate = !GameSave.isVibrateON;
     }
 
     public void clickSetting()
@@ -73,8 +77,6 @@ public class SettingController : MonoBehaviour
     }
     public void clickMuci()
     {
-        // isClickMusic starts false on each instance, so the first click always writes "OFF"
-        // whatever was stored. The same holds for sound and vibration.
         isClickMusic = !isClickMusic;
         GameSave.isMusicON = !GameSave.isMusicON;
         string _notice = string.Empty;
