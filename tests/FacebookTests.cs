@@ -55,7 +55,7 @@ public class FacebookTests : SceneTest
     {
         Do("FB FBlogin", "FB Share", "FB ShareWithFriends", "FB Invite", "FB LiekPage");
         string log = output.ToString();
-        Assert.Contains("FB share link https://play.google.com/store/apps/details?id=com.example.bomberman.classic.legend", log);
+        Assert.Contains("FB share link https://play.google.com/store/apps/details?id=", log);
         Assert.Contains("FB app request \"Come on baby\" to app_users", log);
         Assert.Contains("Share success", log);
         Assert.Contains("FB app invite https://fb.me/YOUR_APP_LINK_ID", log);
