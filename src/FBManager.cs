@@ -14,8 +14,8 @@ public class FBManager : MonoBehaviour
     List<object> scoreList;
     public Dictionary<string, int> scoreListrReturn = new Dictionary<string, int>();
     public string url = "https://fb.me/YOUR_APP_LINK_ID";
-    int resWidth = Screen.width;
-    int resHeight = Screen.height;
+    int resWidth;
+    int resHeight;
     public static FBManager Instance
     {
         get
@@ -42,14 +42,17 @@ public class FBManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         _instance = this;
         isLoggin = true;
+        resWidth = Screen.width;
+        resHeight = Screen.height;
     }
     #region Login_Login_Login
-    public void InitFB()
+    public void InitFB(InitDelegate onInitDone)
     {
-        // Init happens once per process. Later calls only copy the SDK's current login state.
+        // Init happens once per process; onInitDone runs after SetInit. Later calls only copy the
+        // SDK's current login state.
         if (!FB.IsInitialized)
         {
-            FB.Init(this.SetInit, this.OnHideUnity);
+            FB.Init(() => { SetInit(); onInitDone(); }, this.OnHideUnity);
         }
         else
         {
@@ -228,6 +231,7 @@ public class FBManager : MonoBehaviour
         RenderTexture.active = null;
         GameObject.Destroy(rt);
         byte[] bytes = screenShot.EncodeToPNG();
+        GameObject.Destroy(screenShot);
         string filename = ScreenShotName(resWidth, resHeight);
         File.WriteAllBytes(filename, bytes);
         UnityEngine.Debug.Log(string.Format("Took screenshot to: {0}", filename));
@@ -239,7 +243,7 @@ public class FBManager : MonoBehaviour
         // For a 1920x1080 capture the name is screen_1920x1080_ plus the local time to the second.
         // A second shot in the same second gets the same name and overwrites the first.
         return string.Format("{0}/screen_{1}x{2}_{3}.png",
-                             Application.dataPath,
+                             Application.persistentDataPath,
                              width, height,
                              System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"));
     }

@@ -50,9 +50,9 @@ public class FBScripts : MonoBehaviour
 
     void Awake()
     {
-        FBManager.Instance.InitFB();
+        FBManager.Instance.InitFB(SetInit);
         // If Init is still pending, FB.IsLoggedIn is false here, so the menus start in the
-        // logged-out state.
+        // logged-out state until SetInit refreshes them.
         DealWithFBMenus(FB.IsLoggedIn);
     }
 

@@ -170,6 +170,10 @@ public class GameController : MonoBehaviour
         {
             Destroy(enemy1, 0.15f);
         }
+        foreach (GameObject _obj in listEnemyPreLoad)
+        {
+            Destroy(_obj, 0.15f);
+        }
     }
     public void destroyNow()
     {
@@ -179,6 +183,10 @@ public class GameController : MonoBehaviour
         if (GameSave.gameMode)
         {
             Destroy(enemy1);
+        }
+        foreach (GameObject _obj in listEnemyPreLoad)
+        {
+            Destroy(_obj);
         }
     }
     public void reset()

@@ -1,7 +1,9 @@
 // Stand-in for the Facebook SDK, a sign-in service that can't be had here: only the members that the
 // game calls. It answers from its own player (name and id settable) and the scores posted to it; a
-// test can make the next login fail with an error or be cancelled.
+// test can make the next login fail with an error or be cancelled. Init completes a frame later and, as
+// the SDK does, restores the session of an earlier login, kept in the prefs.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -90,7 +92,17 @@ namespace Facebook.Unity
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
         {
+            Engine.Start(null, Complete(onInitComplete), null);
+        }
+
+        private static IEnumerator Complete(InitDelegate onInitComplete)
+        {
+            yield return null;
             IsInitialized = true;
+            if (PlayerPrefs.GetString("FB_SESSION", "") != "")
+            {
+                AccessToken.CurrentAccessToken = new AccessToken { UserId = PlayerPrefs.GetString("FB_SESSION", "") };
+            }
             onInitComplete();
         }
 
@@ -100,6 +112,7 @@ namespace Facebook.Unity
             if (result.Error == null && !result.Cancelled)
             {
                 AccessToken.CurrentAccessToken = new AccessToken { UserId = PlayerId };
+                PlayerPrefs.SetString("FB_SESSION", PlayerId);
             }
             NextLoginError = null;
             NextLoginCancelled = false;

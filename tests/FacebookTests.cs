@@ -12,9 +12,10 @@ public class FacebookTests : SceneTest
     [Fact]
     public void LoginShowsThePlayerAndTheAskedDialog()
     {
+        Do("FB setNameClick backup");
         Assert.True(FB.IsInitialized);
         Assert.True(On("LoggedOut"));
-        Do("FB setNameClick backup", "FB FBlogin", "wait 26");
+        Do("FB FBlogin", "wait 26");
         Assert.True(On("LoggedIn"));
         Assert.False(On("MenuLoggedOut"));
         Assert.Equal("Player One", Text("MenuUsername"));
@@ -23,6 +24,11 @@ public class FacebookTests : SceneTest
         Assert.False(On("tryAgainDialog"));
         Assert.True(GameSave.isLoginFacebook);
         Assert.Equal("1001", GameSave.facebookID);
+        Restart();
+        Assert.False(On("MenuLoggedIn"));
+        Do("wait 0.1");
+        Assert.True(On("MenuLoggedIn"));
+        Assert.Equal("Player One", Text("Username"));
     }
 
     [Fact]

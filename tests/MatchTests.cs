@@ -27,7 +27,9 @@ public class MatchTests : SceneTest
         Assert.Equal(new[] { true, false, false }, game.listEnemyPreLoad.Select(e => e.activeSelf));
         AssertAt(game.enemy, 4f, -2f);
         Assert.Equal(3, GUIINGAME.ins.countTotalEnemy);
+        GameObject[] preload = game.listEnemyPreLoad.ToArray();
         Do("Game destroyNow");
+        Assert.All(preload, e => Assert.False(e));
         Assert.False(game.hero);
         Assert.False(game.enemy);
         Assert.Empty(game.listEnemy);
@@ -38,17 +40,19 @@ public class MatchTests : SceneTest
     public void AdvanceModeReadsLevel2AndPlacesTwoEnemies()
     {
         GameSave.gameMode = true;
-        GameSave.levelSelect = 2;
+        GameSave.levelSelect = 3;
         Do("UI openMainPlay", "wait 0.2");
         GameController game = GameController.instance;
-        Assert.Equal(new[] { "Ninja", "Robot" }, game.listEnemy);
+        Assert.Equal(new[] { "Robot", "Golem", "Brute" }, game.listEnemy);
         AssertAt(game.enemy, 4f, -2f);
         AssertAt(game.enemy1, 6f, 2f);
+        GameObject[] preload = game.listEnemyPreLoad.ToArray();
         Do("Game destroy", "wait 0.1");
         Assert.True(game.enemy1);
         Do("wait 0.1");
         Assert.False(game.enemy1);
         Assert.False(game.hero);
+        Assert.All(preload, e => Assert.False(e));
     }
 
     [Fact]

@@ -68,7 +68,7 @@ namespace UnityEngine
     {
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        public static string dataPath => Environment.CurrentDirectory;
+        public static string persistentDataPath => Environment.CurrentDirectory;
 
         public static void OpenURL(string url)
         {
