@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -338,8 +337,8 @@ public class FBScripts : MonoBehaviour
         foreach (object fr in listfriend)
         {
 
-            Dictionary<string, object> dictionary1_2 = (Dictionary<string, object>)fr;
-            CreateFriend(dictionary1_2["name"].ToString(), dictionary1_2["id"].ToString());
+            Dictionary<string, object> friend = (Dictionary<string, object>)fr;
+            CreateFriend(friend["name"].ToString(), friend["id"].ToString());
         }
     }
 
