@@ -78,7 +78,7 @@ public static class GameSave
         return PlayerPrefs.GetString("TYPE_HERO", "Kai");
     }
 
-    public static int getCurrentSJJ()
+    public static int getCurrentSSJ()
     {
         return ReadPlayerPrefebsInt("SSJ");
     }

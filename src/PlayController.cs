@@ -53,13 +53,13 @@ public class PlayController : MonoBehaviour {
         objBack.SetActive(GameSave.ReadPlayerPrefebsString("DONE_TUT_PLAY").Equals("YES"));
         // An SSJ stage of 0 is shown with the stage-1 sprite.
         int currentTypeHero = 0;
-        if (GameSave.getCurrentSJJ() == 0)
+        if (GameSave.getCurrentSSJ() == 0)
         {
             currentTypeHero = 1;
         }
         else
         {
-            currentTypeHero = GameSave.getCurrentSJJ();
+            currentTypeHero = GameSave.getCurrentSSJ();
         }
         string nameType = "SSJ_" + GameSave.getTypeHero();
         Sprite s = Resources.Load<Sprite>(nameType + "/SSJ"+currentTypeHero);

@@ -14,19 +14,19 @@ public class ProfileController : MonoBehaviour {
     private void OnEnable()
     {
         int currentTypeHero = 0;
-        if (GameSave.getCurrentSJJ() == 0)
+        if (GameSave.getCurrentSSJ() == 0)
         {
             currentTypeHero = 1;
         }
         else
         {
-            currentTypeHero = GameSave.getCurrentSJJ();
+            currentTypeHero = GameSave.getCurrentSSJ();
         }
         string nameType = "SSJ_" + GameSave.getTypeHero();
         Sprite s = Resources.Load<Sprite>(nameType + "/SSJ" + currentTypeHero);
         imgHero.sprite = s;
         Player _p = GameSave.getPlayer();
-        txtSSJ.text = "SSJ " + GameSave.getCurrentSJJ();
+        txtSSJ.text = "SSJ " + GameSave.getCurrentSSJ();
         txtGold.text = "Gold " + GameSave.getGold();
         txtWin.text = "Win " + GameSave.ReadPlayerPrefebsInt("WIN");
         txtLose.text = "Lose " + GameSave.ReadPlayerPrefebsInt("LOSE");
