@@ -137,8 +137,7 @@ public class FBManager : MonoBehaviour
     #region Share_Share_Share
     public void Share()
     {
-        string url = string.Empty;
-        url = "https://play.google.com/store/apps/details?id=com.example.bomberman.classic.legend";
+        string url = "https://play.google.com/store/apps/details?id=com.example.bomberman.classic.legend";
         FB.ShareLink(new System.Uri(url), "Bomberman", "Welcome to play this game ",
             new System.Uri("http://ads.studio.example/images/iconbomberman.png"),
                     this.ShareCallBack);

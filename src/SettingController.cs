@@ -79,7 +79,6 @@ public class SettingController : MonoBehaviour
     {
         isClickMusic = !isClickMusic;
         GameSave.isMusicON = !GameSave.isMusicON;
-        string _notice = string.Empty;
         if (isClickMusic)
         {
             imgMusic.sprite = spMusicOFF;
